@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace CommonControls
+{
+    /// <summary>
+    /// Collects the input symbols of a rule before it runs. Setting CompileResult (the compiler
+    /// XML) fills one row per distinct "${...}" symbol of //compiler/symbols/frame/symbol, in
+    /// document order. Each row takes a typed value and, optionally, a file that supplies the
+    /// value instead (typed, or picked with the "..." button). OK builds Symbols from the rows.
+    /// </summary>
+    public partial class frmSetSymbolValues : Form
+    {
+        string _compileResult = string.Empty;
+        List<RuleSymbol> _symbols = new List<RuleSymbol>();
+
+        public frmSetSymbolValues()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The rows are filled here, so the grid is ready before the form is shown.
+        /// </summary>
+        public string CompileResult
+        {
+            get { return _compileResult; }
+            set
+            {
+                _compileResult = value ?? string.Empty;
+                _fillSymbols();
+            }
+        }
+
+        /// <summary>
+        /// Built by OK: one symbol per row, ID the row index, Name as in the XML (such as
+        /// "${order}"), Value the typed text ("" when empty) and ExternalSourceName the file path
+        /// when one was given. Empty until OK.
+        /// </summary>
+        public List<RuleSymbol> Symbols
+        {
+            get { return _symbols; }
+        }
+
+        /// <summary>
+        /// Text that does not parse leaves the grid empty.
+        /// </summary>
+        private void _fillSymbols()
+        {
+            gridSymbols.Rows.Clear();
+            if (_compileResult.Length == 0)
+                return;
+
+            XmlDocument xml = new XmlDocument();
+            xml.XmlResolver = null;
+            try
+            {
+                xml.LoadXml(_compileResult);
+            }
+            catch (XmlException)
+            {
+                return;
+            }
+
+            HashSet<string> seen = new HashSet<string>();
+            foreach (XmlNode symbol in xml.SelectNodes("//compiler/symbols/frame/symbol"))
+            {
+                XmlAttribute nameAttr = symbol.Attributes != null ? symbol.Attributes["name"] : null;
+                if (nameAttr == null)
+                    continue;
+                string name = nameAttr.Value;
+                if (!name.StartsWith("${") || !seen.Add(name))
+                    continue;
+                int r = gridSymbols.Rows.Add();
+                gridSymbols.Rows[r].Cells["gridColSymbolName"].Value = name;
+                gridSymbols.Rows[r].Cells["gridColSymbolValue"].Value = string.Empty;
+                gridSymbols.Rows[r].Cells["gridColSymbolFile"].Value = string.Empty;
+            }
+        }
+
+        private static string _cellText(DataGridViewRow row, string column)
+        {
+            object value = row.Cells[column].Value;
+            return value != null ? value.ToString() : string.Empty;
+        }
+
+        /// <summary>
+        /// The "..." cell of a row opens a file picker for that row's file.
+        /// </summary>
+        private void gridSymbols_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex != gridColBrowse.Index)
+                return;
+            _browseFile(gridSymbols.Rows[e.RowIndex]);
+        }
+
+        private void _browseFile(DataGridViewRow row)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Title = string.Format("File for {0}", _cellText(row, "gridColSymbolName"));
+                dlg.Filter = "All files (*.*)|*.*";
+                dlg.CheckFileExists = true;
+                string current = _cellText(row, "gridColSymbolFile").Trim();
+                if (current.Length > 0)
+                    dlg.FileName = current;
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                    row.Cells["gridColSymbolFile"].Value = dlg.FileName;
+            }
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            // Commits a cell still being edited.
+            gridSymbols.EndEdit();
+
+            List<RuleSymbol> symbols = new List<RuleSymbol>();
+            foreach (DataGridViewRow row in gridSymbols.Rows)
+            {
+                RuleSymbol symbol = new RuleSymbol(row.Index.ToString(),
+                    _cellText(row, "gridColSymbolName"), _cellText(row, "gridColSymbolValue"));
+                string file = _cellText(row, "gridColSymbolFile").Trim();
+                if (file.Length > 0)
+                    symbol.ExternalSourceName = file;
+                symbols.Add(symbol);
+            }
+            _symbols = symbols;
+
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+    }
+}
