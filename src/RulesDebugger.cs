@@ -1779,9 +1779,9 @@ namespace CommonControls
             if (!_symbolValueTabs.TryGetValue(symName, out tabIndex))
             {
                 // A symbol not seen before takes the next watch slot, and the counter wraps to 0
-                // once it reaches 3. A symbol seen before keeps its slot. For example, the fourth
+                // once it reaches 4. A symbol seen before keeps its slot. For example, the fifth
                 // new symbol reuses slot 0, and both names stay mapped to it.
-                if (_symbolValueTabIndex >= 3)
+                if (_symbolValueTabIndex >= 4)
                 {
                     _symbolValueTabIndex = 0;
                 }
