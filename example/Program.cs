@@ -32,11 +32,12 @@ namespace Example
             Store = new RulesDB(storeFile, "debug_rules");
             _preferences = new UserPreferences(Path.Combine(Path.GetDirectoryName(storeFile), "preferences.txt"));
 
-            var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 330 };
+            var split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(Tree);
             split.Panel1.Controls.Add(Grid);
             split.Panel2.Controls.Add(Debugger);
             Controls.Add(split);
+            Load += (sender, e) => split.SplitterDistance = 380;
 
             var core = _set("core", "Core rules", true);
             var pricing = _folder(core, "core.pricing", "Pricing");
@@ -75,7 +76,7 @@ namespace Example
                 CommandName = "list",
                 CommandShortCut = "ALT_L",
                 RequestedTypes = new List<GenericItem.ItemTypes> { GenericItem.ItemTypes.FOLDER, GenericItem.ItemTypes.XML },
-                RequestEvent = (cmd, item) => "List rules",
+                RequestEvent = (cmd, item) => ((GenericItem)item).ItemType == GenericItem.ItemTypes.OBJECT ? null : "List rules",
                 CommandEvent = (sender, e) => ListRules((GenericItem)((TreeNode)((MenuItem)sender).Parent.Tag).Tag).Show(this)
             });
             Tree.LoadItems(Sets);
