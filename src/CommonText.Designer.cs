@@ -28,7 +28,6 @@ namespace CommonControls
             this.panelGutter.Size = new System.Drawing.Size(40, 200);
             this.panelGutter.TabIndex = 1;
             this.panelGutter.Paint += new System.Windows.Forms.PaintEventHandler(this.panelGutter_Paint);
-            this.panelGutter.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panelGutter_MouseDown);
             // 
             // txtEditor
             // 

@@ -297,13 +297,6 @@ namespace CommonControls
                 _functionKeyEvent("function_key", keyData);
                 return true;
             }
-            // Pastes plain text only, so no fonts or colours come in with the clipboard.
-            if (keyData == (Keys.Control | Keys.V) || keyData == (Keys.Shift | Keys.Insert))
-            {
-                if (!txtEditor.ReadOnly && Clipboard.ContainsText())
-                    txtEditor.SelectedText = Clipboard.GetText();
-                return true;
-            }
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
@@ -331,23 +324,6 @@ namespace CommonControls
         #endregion
 
         #region Gutter
-        /// <summary>
-        /// A click in the gutter puts the caret at the start of that line.
-        /// </summary>
-        private void panelGutter_MouseDown(object sender, MouseEventArgs e)
-        {
-            int offset = _editorOffsetY();
-            for (int line = _lineStarts.Count - 1; line >= 0; line--)
-            {
-                if (_lineY(line) + offset <= e.Y)
-                {
-                    CursorPosition = _lineStarts[line];
-                    break;
-                }
-            }
-            txtEditor.Focus();
-        }
-
         private void panelGutter_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;

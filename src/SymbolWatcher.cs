@@ -38,21 +38,15 @@ namespace CommonControls
             if (values == null) return;
 
             List<string> keys = new List<string>();
-            Dictionary<string, object> map = new Dictionary<string, object>();
-            foreach (DictionaryEntry entry in values)
-            {
-                string key = Convert.ToString(entry.Key);
-                if (map.ContainsKey(key)) continue;
-                keys.Add(key);
-                map.Add(key, entry.Value);
-            }
+            foreach (object key in values.Keys)
+                keys.Add((string)key);
             keys.Sort(_compareKeys);
 
             foreach (string key in keys)
             {
                 int r = gridValues.Rows.Add();
                 gridValues.Rows[r].Cells["gridColName"].Value = key;
-                gridValues.Rows[r].Cells["gridColValue"].Value = Convert.ToString(map[key]);
+                gridValues.Rows[r].Cells["gridColValue"].Value = Convert.ToString(values[key]);
             }
         }
 
