@@ -20,6 +20,14 @@ namespace CommonControls.Tests
             return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
         }
 
+        static CustomTree Bare(Form form)
+        {
+            var tree = new CustomTree();
+            form.Controls.Add(tree);
+            form.Show();
+            return tree;
+        }
+
         [Fact]
         public void LoadItems_ShowsSetsWithFoldersFirstIconsAndDescription()
         {
@@ -59,9 +67,7 @@ namespace CommonControls.Tests
                 sets[id] = new GenericItemDatabase(new GenericItem(id, id, id) { ItemType = GenericItem.ItemTypes.XML, Core = core, Protected = prot });
             using (var form = new Form())
             {
-                var tree = new CustomTree();
-                form.Controls.Add(tree);
-                form.Show();
+                var tree = Bare(form);
                 tree.LoadItems(sets);
                 Assert.Equal(new[] { "core", "prot", "cust" }, Texts(tree.BaseTree.Nodes));
                 Assert.Equal(ImageCollection.imageIndexRuleSet, tree.BaseTree.Nodes[1].ImageIndex);
@@ -73,9 +79,7 @@ namespace CommonControls.Tests
         {
             using (var form = new Form())
             {
-                var tree = new CustomTree();
-                form.Controls.Add(tree);
-                form.Show();
+                var tree = Bare(form);
                 tree.LoadXml("<a><b id=\"1\" x=\"y\">hello</b><c/></a>");
                 var root = tree.BaseTree.Nodes[0];
                 Assert.Equal("<a>", root.Text);
@@ -133,9 +137,7 @@ namespace CommonControls.Tests
         {
             using (var form = new Form())
             {
-                var tree = new CustomTree();
-                form.Controls.Add(tree);
-                form.Show();
+                var tree = Bare(form);
                 var a = tree.Add(null, "a", new GenericItem("a", null, "a") { ItemType = GenericItem.ItemTypes.FOLDER });
                 var b = tree.Add(a, "b", new GenericItem("b", null, "b") { ItemType = GenericItem.ItemTypes.FOLDER });
                 var c = tree.Add(b, "c", new GenericItem("c", null, "c") { ItemType = GenericItem.ItemTypes.OBJECT });
