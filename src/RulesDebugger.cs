@@ -268,10 +268,19 @@ namespace CommonControls
                 else
                 {
                     txtSourceCode.ReadOnly = false;
-                    btnCompile.Enabled = true;
-                    btnDupAllowed.Enabled = true;
+                    btnCompile.Enabled = _mayCompile;
+                    btnDupAllowed.Enabled = _mayCompile;
                 }
             }
+        }
+
+        /// <summary>
+        /// Users without the "debug_rules" right cannot compile or change the duplicates setting,
+        /// so a reset or unlock of the editor does not enable those buttons for them.
+        /// </summary>
+        private bool _mayCompile
+        {
+            get { return _rulesDB == null || _rulesDB.CurrentUser.HasAccessRight("debug_rules", false); }
         }
 
         public bool DebuggingInProgress
@@ -491,8 +500,8 @@ namespace CommonControls
             gridDebugView.Visible = false;
             btnBreakpoint.Enabled = false;
             btnSingleStep.Enabled = false;
-            btnCompile.Enabled = true;
-            btnDupAllowed.Enabled = true;
+            btnCompile.Enabled = _mayCompile;
+            btnDupAllowed.Enabled = _mayCompile;
             btnStop.Enabled = false;
             btnRun.Enabled = false;
             btnReset.Enabled = false;

@@ -111,7 +111,8 @@ namespace CommonControls.Tests
                 Assert.True(d.Changed);
                 Button(d, "btnCancel").PerformClick();
                 Assert.False(d.Changed);
-                Assert.Equal(limit.Script, d.Editor.Text);
+                Assert.Equal("return 2;", d.Editor.Text);
+                Assert.Equal("return 2;", limit.Script);
 
                 d.ReadOnly = true;
                 Assert.True(d.Editor.ReadOnly);
@@ -160,6 +161,10 @@ namespace CommonControls.Tests
                 var d = new RulesDebugger { RulesDB = db, Engine = new RulesEngine(db) };
                 form.Controls.Add(d);
                 form.Show();
+                Assert.False(Button(d, "btnCompile").Enabled);
+                Assert.False(Button(d, "btnDupAllowed").Enabled);
+                d.SourceCode = "x = 1;\r\nreturn x;\r\n";
+                d.ReadOnly = false;
                 Assert.False(Button(d, "btnCompile").Enabled);
                 Assert.False(Button(d, "btnDupAllowed").Enabled);
             }
