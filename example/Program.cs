@@ -23,6 +23,7 @@ namespace Example
         public readonly RulesDB Store;
         private readonly UserPreferences _preferences;
         private GenericItem _selected;
+        private string _savedScript;
 
         public ExampleWindow(string storeFile)
         {
@@ -97,7 +98,7 @@ namespace Example
             Debugger.CancelEvent = (cmd, data) =>
             {
                 if (Navigation.ItemInFocus != null)
-                    Debugger.SourceCode = Navigation.ItemInFocus.Script;
+                    Debugger.SourceCode = Navigation.ItemInFocus.Script = _savedScript;
                 return true;
             };
         }
@@ -123,7 +124,7 @@ namespace Example
             if (rule != null)
             {
                 Debugger.Engine.FindRule(rule, null);
-                Debugger.SourceCode = rule.Script;
+                Debugger.SourceCode = _savedScript = rule.Script;
             }
             Grid.SelectedObject = new PropertyHelper();
             Grid.SelectedObject.Items.Add(new CustomProperty("Name", _selected.ItemName, true));
@@ -148,6 +149,8 @@ namespace Example
                 case "save_item":
                 case "save_all_items":
                     Navigation.SaveItem();
+                    if (Navigation.ItemInFocus != null && !Navigation.ItemInFocus.Changed)
+                        _savedScript = Navigation.ItemInFocus.Script;
                     break;
             }
             return true;
