@@ -56,13 +56,10 @@ namespace GenericUtilities
     public class ScreenResolution
     {
         public int ScreenHeight { get; private set; }
-        public int ScreenWidth { get; private set; }
 
         public void GetDimensions()
         {
-            Rectangle bounds = Screen.PrimaryScreen.Bounds;
-            ScreenHeight = bounds.Height;
-            ScreenWidth = bounds.Width;
+            ScreenHeight = Screen.PrimaryScreen.Bounds.Height;
         }
     }
 }

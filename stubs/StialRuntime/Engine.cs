@@ -12,18 +12,14 @@ namespace StialRuntime
     /// <summary>Keeps the rules of the items it was asked for; one of them is active.</summary>
     public class RulesEngine
     {
-        private RulesDB _rulesDB;
         private Dictionary<string, SilRule> _rules = new Dictionary<string, SilRule>();
         private SilRule _activeRule;
 
+        /// <summary>
+        /// The maker's engine reads rules from the store; this stand-in keeps them in memory.
+        /// </summary>
         public RulesEngine(RulesDB rulesDB)
         {
-            _rulesDB = rulesDB;
-        }
-
-        public RulesDB RulesDB
-        {
-            get { return _rulesDB; }
         }
 
         /// <summary>Receives ("print", text + "\r\n") for each print statement of a running rule.</summary>

@@ -80,7 +80,6 @@ namespace StialRuntime
         public SilRuntime(RulesEngine engine = null)
         {
             _engine = engine;
-            MaxStatements = 100000;
             Result = new SilResult();
             RunningObject = new RunningObject();
             IcodeStack = new List<SilToken>();
@@ -95,7 +94,7 @@ namespace StialRuntime
         /// <summary>1-based line of the statement about to run, or where execution stopped.</summary>
         public int LineNumber { get; private set; }
         /// <summary>Statements one run may execute before it ends with ResourceExceededEx.</summary>
-        public int MaxStatements { get; set; }
+        public const int MaxStatements = 100000;
 
         /// <summary>
         /// Loads the icode when not Loaded (breakpoints are then cleared), and in any case resets
