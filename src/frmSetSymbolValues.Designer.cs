@@ -19,7 +19,6 @@ namespace CommonControls
             this.gridColSymbolName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.gridColSymbolValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.gridColSymbolFile = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.gridColBrowse = new System.Windows.Forms.DataGridViewButtonColumn();
             this.panel1 = new System.Windows.Forms.Panel();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
@@ -37,8 +36,7 @@ namespace CommonControls
             this.gridSymbols.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.gridColSymbolName,
             this.gridColSymbolValue,
-            this.gridColSymbolFile,
-            this.gridColBrowse});
+            this.gridColSymbolFile});
             this.gridSymbols.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridSymbols.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
             this.gridSymbols.GridColor = System.Drawing.Color.WhiteSmoke;
@@ -49,7 +47,6 @@ namespace CommonControls
             this.gridSymbols.RowTemplate.Height = 20;
             this.gridSymbols.Size = new System.Drawing.Size(584, 233);
             this.gridSymbols.TabIndex = 0;
-            this.gridSymbols.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridSymbols_CellContentClick);
             // 
             // gridColSymbolName
             // 
@@ -74,15 +71,6 @@ namespace CommonControls
             this.gridColSymbolFile.HeaderText = "File (instead of value)";
             this.gridColSymbolFile.Name = "gridColSymbolFile";
             this.gridColSymbolFile.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            // 
-            // gridColBrowse
-            // 
-            this.gridColBrowse.HeaderText = "";
-            this.gridColBrowse.Name = "gridColBrowse";
-            this.gridColBrowse.Text = "...";
-            this.gridColBrowse.ToolTipText = "Choose a file";
-            this.gridColBrowse.UseColumnTextForButtonValue = true;
-            this.gridColBrowse.Width = 30;
             // 
             // panel1
             // 
@@ -140,7 +128,6 @@ namespace CommonControls
         private System.Windows.Forms.DataGridViewTextBoxColumn gridColSymbolName;
         private System.Windows.Forms.DataGridViewTextBoxColumn gridColSymbolValue;
         private System.Windows.Forms.DataGridViewTextBoxColumn gridColSymbolFile;
-        private System.Windows.Forms.DataGridViewButtonColumn gridColBrowse;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;

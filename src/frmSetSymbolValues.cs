@@ -9,7 +9,7 @@ namespace CommonControls
     /// Collects the input symbols of a rule before it runs. Setting CompileResult (the compiler
     /// XML) fills one row per distinct "${...}" symbol of //compiler/symbols/frame/symbol, in
     /// document order. Each row takes a typed value and, optionally, a file that supplies the
-    /// value instead (typed, or picked with the "..." button). OK builds Symbols from the rows.
+    /// value instead. OK builds Symbols from the rows.
     /// </summary>
     public partial class frmSetSymbolValues : Form
     {
@@ -84,31 +84,6 @@ namespace CommonControls
         {
             object value = row.Cells[column].Value;
             return value != null ? value.ToString() : string.Empty;
-        }
-
-        /// <summary>
-        /// The "..." cell of a row opens a file picker for that row's file.
-        /// </summary>
-        private void gridSymbols_CellContentClick(object sender, DataGridViewCellEventArgs e)
-        {
-            if (e.RowIndex < 0 || e.ColumnIndex != gridColBrowse.Index)
-                return;
-            _browseFile(gridSymbols.Rows[e.RowIndex]);
-        }
-
-        private void _browseFile(DataGridViewRow row)
-        {
-            using (OpenFileDialog dlg = new OpenFileDialog())
-            {
-                dlg.Title = string.Format("File for {0}", _cellText(row, "gridColSymbolName"));
-                dlg.Filter = "All files (*.*)|*.*";
-                dlg.CheckFileExists = true;
-                string current = _cellText(row, "gridColSymbolFile").Trim();
-                if (current.Length > 0)
-                    dlg.FileName = current;
-                if (dlg.ShowDialog(this) == DialogResult.OK)
-                    row.Cells["gridColSymbolFile"].Value = dlg.FileName;
-            }
         }
 
         private void btnOK_Click(object sender, EventArgs e)
