@@ -1,5 +1,5 @@
 // Stand-in for the maker's StialRuntime rule engine (not available): a small compiler from the
-// plain rule language of DESIGN.md to icode tokens.
+// plain rule language to icode tokens.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -85,11 +85,11 @@ namespace StialRuntime
             List<string> errors = new List<string>();
             try
             {
-                _lex = Scan(script ?? string.Empty);
+                _lex = _scan(script ?? string.Empty);
                 _pos = 0;
                 while (Peek.Kind != Lex.End)
                 {
-                    Statement();
+                    _statement();
                 }
             }
             catch (SilCompileException ex)
@@ -142,7 +142,7 @@ namespace StialRuntime
                 {
                     foreach (SilSymbol s in _symbols)
                     {
-                        if (IsTemp(s.Name) || s.Name.StartsWith("${") != inputs) continue;
+                        if (_isTemp(s.Name) || s.Name.StartsWith("${") != inputs) continue;
                         XmlElement e = (XmlElement)frame.AppendChild(doc.CreateElement("symbol"));
                         e.SetAttribute("name", s.Name);
                         e.SetAttribute("type", s.DataType.ToString());
@@ -152,13 +152,13 @@ namespace StialRuntime
             return doc.OuterXml;
         }
 
-        private static bool IsTemp(string name)
+        private static bool _isTemp(string name)
         {
             return name.StartsWith("MTH$") || name.StartsWith("REL$");
         }
 
         #region Scanner
-        private static List<LexItem> Scan(string text)
+        private static List<LexItem> _scan(string text)
         {
             List<LexItem> items = new List<LexItem>();
             int line = 1;
@@ -255,40 +255,40 @@ namespace StialRuntime
             get { return _lex[_pos]; }
         }
 
-        private LexItem Next()
+        private LexItem _next()
         {
             LexItem item = _lex[_pos];
             if (item.Kind != Lex.End) _pos++;
             return item;
         }
 
-        private bool IsPunct(string text)
+        private bool _isPunct(string text)
         {
             return Peek.Kind == Lex.Punct && Peek.Text == text;
         }
 
-        private bool IsKeyword(string word)
+        private bool _isKeyword(string word)
         {
             return Peek.Kind == Lex.Name && Peek.Text == word;
         }
 
-        private LexItem Expect(string text)
+        private LexItem _expect(string text)
         {
-            if (IsPunct(text)) return Next();
-            SilCompileException error = Unexpected(string.Format("'{0}'", text));
+            if (_isPunct(text)) return _next();
+            SilCompileException error = _unexpected(string.Format("'{0}'", text));
             // a missing ';' or ')' belongs to the line of what came before it
             int line = _pos > 0 && (text == ";" || text == ")") ? _lex[_pos - 1].Line : error.Line;
             throw new SilCompileException(line, error.Message);
         }
 
-        private SilCompileException Unexpected(string expected)
+        private SilCompileException _unexpected(string expected)
         {
             string found = Peek.Kind == Lex.End ? "the end of the script" :
                 Peek.Kind == Lex.String ? "\"" + Peek.Text + "\"" : "'" + Peek.Text + "'";
             return new SilCompileException(Peek.Line, string.Format("expected {0}, found {1}", expected, found));
         }
 
-        private void BeginStatement(int line)
+        private void _beginStatement(int line)
         {
             _statementStart = true;
             _statementLine = line;
@@ -296,7 +296,7 @@ namespace StialRuntime
             _statementCount++;
         }
 
-        private Token Emit(TokenType type, int op, SilSymbol op1, SilSymbol op2, SilSymbol res)
+        private Token _emit(TokenType type, int op, SilSymbol op1, SilSymbol op2, SilSymbol res)
         {
             Token t = new Token();
             t.type = type;
@@ -313,7 +313,7 @@ namespace StialRuntime
         }
 
         /// <summary>An unconditional jump (Else or Goto); never starts a statement.</summary>
-        private Token EmitJump(TokenType type, int line, int target)
+        private Token _emitJump(TokenType type, int line, int target)
         {
             Token t = new Token();
             t.type = type;
@@ -324,7 +324,7 @@ namespace StialRuntime
             return t;
         }
 
-        private SilSymbol Symbol(string name)
+        private SilSymbol _symbol(string name)
         {
             SilSymbol symbol;
             if (!_byName.TryGetValue(name, out symbol))
@@ -338,35 +338,35 @@ namespace StialRuntime
             return symbol;
         }
 
-        private void Statement()
+        private void _statement()
         {
             LexItem first = Peek;
-            if (IsPunct(";"))
+            if (_isPunct(";"))
             {
-                Next();
+                _next();
             }
-            else if (IsPunct("{"))
+            else if (_isPunct("{"))
             {
-                Next();
-                while (!IsPunct("}"))
+                _next();
+                while (!_isPunct("}"))
                 {
-                    if (Peek.Kind == Lex.End) throw Unexpected("'}'");
-                    Statement();
+                    if (Peek.Kind == Lex.End) throw _unexpected("'}'");
+                    _statement();
                 }
-                Next();
+                _next();
             }
-            else if (IsKeyword("if"))
+            else if (_isKeyword("if"))
             {
-                Next();
-                BeginStatement(first.Line);
-                Token test = Condition(TokenType.IfTest);
-                Statement();
-                if (IsKeyword("else"))
+                _next();
+                _beginStatement(first.Line);
+                Token test = _condition(TokenType.IfTest);
+                _statement();
+                if (_isKeyword("else"))
                 {
-                    LexItem elseItem = Next();
-                    Token skip = EmitJump(TokenType.Else, elseItem.Line, 0);
+                    LexItem elseItem = _next();
+                    Token skip = _emitJump(TokenType.Else, elseItem.Line, 0);
                     test.jump_TF_label.jumpToFalse = _tokens.Count + 1;
-                    Statement();
+                    _statement();
                     skip.jump_TF_label = new SilJump(0, _tokens.Count + 1);
                 }
                 else
@@ -374,106 +374,106 @@ namespace StialRuntime
                     test.jump_TF_label.jumpToFalse = _tokens.Count + 1;
                 }
             }
-            else if (IsKeyword("while"))
+            else if (_isKeyword("while"))
             {
-                Next();
-                BeginStatement(first.Line);
+                _next();
+                _beginStatement(first.Line);
                 int head = _tokens.Count + 1;
-                Token test = Condition(TokenType.WhileTest);
-                Statement();
-                EmitJump(TokenType.Goto, first.Line, head);
+                Token test = _condition(TokenType.WhileTest);
+                _statement();
+                _emitJump(TokenType.Goto, first.Line, head);
                 test.jump_TF_label.jumpToFalse = _tokens.Count + 1;
             }
-            else if (IsKeyword("return"))
+            else if (_isKeyword("return"))
             {
-                Next();
-                BeginStatement(first.Line);
-                SilSymbol value = IsPunct(";") ? null : Generate(Expression());
-                Expect(";");
-                Emit(TokenType.Return, 0, value, null, null);
+                _next();
+                _beginStatement(first.Line);
+                SilSymbol value = _isPunct(";") ? null : _generate(_expression());
+                _expect(";");
+                _emit(TokenType.Return, 0, value, null, null);
             }
-            else if (IsKeyword("exit") || IsKeyword("stop"))
+            else if (_isKeyword("exit") || _isKeyword("stop"))
             {
-                Next();
-                BeginStatement(first.Line);
-                Expect(";");
-                Emit(first.Text == "exit" ? TokenType.Exit : TokenType.Stop, 0, null, null, null);
+                _next();
+                _beginStatement(first.Line);
+                _expect(";");
+                _emit(first.Text == "exit" ? TokenType.Exit : TokenType.Stop, 0, null, null, null);
             }
-            else if (IsKeyword("print"))
+            else if (_isKeyword("print"))
             {
-                Next();
-                BeginStatement(first.Line);
-                Expect("(");
-                SilSymbol value = Generate(Expression());
-                Expect(")");
-                Expect(";");
-                Token call = Emit(TokenType.BuiltInFunction, 0, value, null, null);
+                _next();
+                _beginStatement(first.Line);
+                _expect("(");
+                SilSymbol value = _generate(_expression());
+                _expect(")");
+                _expect(";");
+                Token call = _emit(TokenType.BuiltInFunction, 0, value, null, null);
                 call.funcType = 0;
                 call.num_of_arg = 1;
             }
             else if (Peek.Kind == Lex.Name && !_keywords.Contains(Peek.Text))
             {
-                Next();
-                BeginStatement(first.Line);
-                Expect("=");
-                Node value = Expression();
-                Expect(";");
-                Assign(first.Text, value);
+                _next();
+                _beginStatement(first.Line);
+                _expect("=");
+                Node value = _expression();
+                _expect(";");
+                _assign(first.Text, value);
             }
             else
             {
-                throw Unexpected("a statement");
+                throw _unexpected("a statement");
             }
         }
 
-        private void Assign(string name, Node value)
+        private void _assign(string name, Node value)
         {
-            SilSymbol target = Symbol(name);
+            SilSymbol target = _symbol(name);
             if (!_assigned.Contains(name) && value.Leaf != null && value.Leaf.IsConstant)
             {
                 target.DataType = value.Leaf.DataType;
             }
             int before = _tokens.Count;
-            SilSymbol result = Generate(value);
+            SilSymbol result = _generate(value);
             _assigned.Add(name);
             // the last operation writes straight into the target instead of through a temporary
-            if (_tokens.Count > before && _tokens[_tokens.Count - 1].Token.res == result && IsTemp(result.Name))
+            if (_tokens.Count > before && _tokens[_tokens.Count - 1].Token.res == result && _isTemp(result.Name))
             {
                 _tokens[_tokens.Count - 1].Token.res = target;
             }
             else
             {
-                Emit(TokenType.Oper, SilToken.OpAssign, result, null, target);
+                _emit(TokenType.Oper, SilToken.OpAssign, result, null, target);
             }
         }
 
         /// <summary>'(' expr ')' then the test token; a comparison goes into the test itself.</summary>
-        private Token Condition(TokenType type)
+        private Token _condition(TokenType type)
         {
-            Expect("(");
-            Node cond = Expression();
-            Expect(")");
+            _expect("(");
+            Node cond = _expression();
+            _expect(")");
             int compare = Array.IndexOf(SilToken.LogicalOperNames, cond.Oper) + 1;
             Token test;
             if (cond.Leaf == null && compare > 0)
             {
-                SilSymbol left = Generate(cond.Left);
-                SilSymbol right = Generate(cond.Right);
-                test = Emit(type, compare, left, right, null);
+                SilSymbol left = _generate(cond.Left);
+                SilSymbol right = _generate(cond.Right);
+                test = _emit(type, compare, left, right, null);
             }
             else
             {
-                test = Emit(type, 0, Generate(cond), null, null);
+                test = _emit(type, 0, _generate(cond), null, null);
             }
             test.jump_TF_label = new SilJump(0, 0);
             return test;
         }
 
-        private SilSymbol Generate(Node node)
+        private SilSymbol _generate(Node node)
         {
             if (node.Leaf != null) return node.Leaf;
-            SilSymbol left = Generate(node.Left);
-            SilSymbol right = node.Right == null ? null : Generate(node.Right);
+            SilSymbol left = _generate(node.Left);
+            SilSymbol right = node.Right == null ? null : _generate(node.Right);
             int op;
             if (node.Right == null)
             {
@@ -484,81 +484,81 @@ namespace StialRuntime
                 op = Array.IndexOf(SilToken.MathOperNames, node.Oper) + 1;
             }
             bool relational = op == SilToken.OpNot || op >= SilToken.OpAnd;
-            SilSymbol temp = Symbol(string.Format("{0}_{1}", relational ? "REL$" : "MTH$", ++_tempCount));
-            Emit(TokenType.Oper, op, left, right, temp);
+            SilSymbol temp = _symbol(string.Format("{0}_{1}", relational ? "REL$" : "MTH$", ++_tempCount));
+            _emit(TokenType.Oper, op, left, right, temp);
             return temp;
         }
 
-        private Node Expression()
+        private Node _expression()
         {
-            return Binary(0);
+            return _binary(0);
         }
 
         private static readonly string[][] _levels = new string[][] {
             new string[] { "||" }, new string[] { "&&" }, new string[] { "==", "!=" },
             new string[] { "<", "<=", ">", ">=" }, new string[] { "+", "-" }, new string[] { "*", "/" } };
 
-        private Node Binary(int level)
+        private Node _binary(int level)
         {
-            if (level == _levels.Length) return Unary();
-            Node left = Binary(level + 1);
+            if (level == _levels.Length) return _unary();
+            Node left = _binary(level + 1);
             while (Peek.Kind == Lex.Punct && Array.IndexOf(_levels[level], Peek.Text) >= 0)
             {
-                LexItem oper = Next();
-                Node right = Binary(level + 1);
+                LexItem oper = _next();
+                Node right = _binary(level + 1);
                 left = new Node { Oper = oper.Text, Left = left, Right = right };
             }
             return left;
         }
 
-        private Node Unary()
+        private Node _unary()
         {
-            if (IsPunct("!") || IsPunct("-"))
+            if (_isPunct("!") || _isPunct("-"))
             {
-                LexItem oper = Next();
-                return new Node { Oper = oper.Text, Left = Unary() };
+                LexItem oper = _next();
+                return new Node { Oper = oper.Text, Left = _unary() };
             }
-            return Primary();
+            return _primary();
         }
 
-        private Node Primary()
+        private Node _primary()
         {
             LexItem item = Peek;
             switch (item.Kind)
             {
                 case Lex.Number:
-                    Next();
+                    _next();
                     bool isInteger = item.Text.IndexOf('.') < 0;
                     long dummy;
                     if (isInteger && !long.TryParse(item.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out dummy)) isInteger = false;
-                    return Constant(item.Text, isInteger ? SymbolDataType.Integer : SymbolDataType.Decimal, item.Line);
+                    return _constant(item.Text, isInteger ? SymbolDataType.Integer : SymbolDataType.Decimal, item.Line);
                 case Lex.String:
-                    Next();
-                    return Constant(item.Text, SymbolDataType.String, item.Line);
+                    _next();
+                    return _constant(item.Text, SymbolDataType.String, item.Line);
                 case Lex.Input:
-                    Next();
-                    return new Node { Leaf = Symbol(item.Text) };
+                    _next();
+                    return new Node { Leaf = _symbol(item.Text) };
                 case Lex.Name:
                     if (item.Text == "true" || item.Text == "false")
                     {
-                        Next();
-                        return Constant(item.Text, SymbolDataType.Boolean, item.Line);
+                        _next();
+                        return _constant(item.Text, SymbolDataType.Boolean, item.Line);
                     }
                     if (_keywords.Contains(item.Text)) break;
-                    Next();
+                    _next();
                     if (!_firstRead.ContainsKey(item.Text)) _firstRead.Add(item.Text, item.Line);
-                    return new Node { Leaf = Symbol(item.Text) };
+                    return new Node { Leaf = _symbol(item.Text) };
                 case Lex.Punct:
                     if (item.Text != "(") break;
-                    Next();
-                    Node inner = Expression();
-                    Expect(")");
+                    _next();
+                    Node inner = _expression();
+                    _expect(")");
                     return inner;
             }
-            throw Unexpected("an expression");
+            throw _unexpected("an expression");
         }
 
-        private Node Constant(string text, SymbolDataType type, int line)
+        private Node _constant(string text, SymbolDataType type, int line)
         {
             SilSymbol constant = new SilSymbol(-1, null, true);
             try

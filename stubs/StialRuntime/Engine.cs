@@ -133,19 +133,19 @@ namespace StialRuntime
                 switch (command)
                 {
                     case "formatIcode":
-                        if (_rule.Icode.Length == 0) return Answer("error", "the rule has no icode; compile it first");
-                        return Answer("data", WebUtility.HtmlEncode(IcodeXml.Format(_rule.Icode)));
+                        if (_rule.Icode.Length == 0) return _answer("error", "the rule has no icode; compile it first");
+                        return _answer("data", WebUtility.HtmlEncode(IcodeXml.Format(_rule.Icode)));
                     default:
-                        return Answer("error", string.Format("unknown command '{0}'", command));
+                        return _answer("error", string.Format("unknown command '{0}'", command));
                 }
             }
             catch (Exception ex)
             {
-                return Answer("error", ex.Message);
+                return _answer("error", ex.Message);
             }
         }
 
-        private bool Answer(string element, string text)
+        private bool _answer(string element, string text)
         {
             XmlDocument doc = new XmlDocument();
             XmlElement result = (XmlElement)doc.AppendChild(doc.CreateElement("compiler")).AppendChild(doc.CreateElement("result"));

@@ -121,7 +121,7 @@ namespace StialRuntime
                     _symbolTable = new List<SilSymbol>();
                     RunningObject = new RunningObject();
                     LineNumber = 0;
-                    Fail(SilResult.ExecutionResultType.FatalAborted, ErrBadIcode, string.Format("the icode cannot be loaded: {0}", ex.Message));
+                    _fail(SilResult.ExecutionResultType.FatalAborted, ErrBadIcode, string.Format("the icode cannot be loaded: {0}", ex.Message));
                     return false;
                 }
             }
@@ -197,7 +197,7 @@ namespace StialRuntime
             if (!_ready)
             {
                 Result = new SilResult();
-                Fail(SilResult.ExecutionResultType.FatalAborted, ErrBadIcode, "no icode is loaded");
+                _fail(SilResult.ExecutionResultType.FatalAborted, ErrBadIcode, "no icode is loaded");
                 return false;
             }
             if (_finished) return Result.CallResult;
@@ -215,13 +215,13 @@ namespace StialRuntime
                     {
                         if (ran > 0 && _singleStep)
                         {
-                            return Pause(SilResult.ExecutionResultType.SingleStep, t.line_n);
+                            return _pause(SilResult.ExecutionResultType.SingleStep, t.line_n);
                         }
                         bool temporary;
                         if ((ran > 0 || !_standsOnStop) && _breakpoints.TryGetValue(t.line_n, out temporary))
                         {
                             if (temporary) _breakpoints.Remove(t.line_n);
-                            return Pause(SilResult.ExecutionResultType.Breakpoint, t.line_n);
+                            return _pause(SilResult.ExecutionResultType.Breakpoint, t.line_n);
                         }
                         if (_executionCount >= MaxStatements)
                         {
@@ -232,58 +232,58 @@ namespace StialRuntime
                         ran++;
                         LineNumber = t.line_n;
                     }
-                    if (Step(t)) return Result.CallResult;
+                    if (_step(t)) return Result.CallResult;
                 }
-                return Finish(SilResult.ExecutionResultType.EndOfExecution);
+                return _finish(SilResult.ExecutionResultType.EndOfExecution);
             }
             catch (SilRuntimeException ex)
             {
                 if (current != null) LineNumber = current.Token.line_n;
-                Fail(ex.ResourceExceeded ? SilResult.ExecutionResultType.ResourceExceededEx : SilResult.ExecutionResultType.FatalAborted, ex.Code, ex.Message);
+                _fail(ex.ResourceExceeded ? SilResult.ExecutionResultType.ResourceExceededEx : SilResult.ExecutionResultType.FatalAborted, ex.Code, ex.Message);
             }
             catch (Exception ex)
             {
                 if (current != null) LineNumber = current.Token.line_n;
-                Fail(SilResult.ExecutionResultType.FatalAborted, ErrBadIcode, string.Format("internal error: {0}", ex.Message));
+                _fail(SilResult.ExecutionResultType.FatalAborted, ErrBadIcode, string.Format("internal error: {0}", ex.Message));
             }
             _finished = true;
             return false;
         }
 
         /// <summary>Executes one token; true when execution has ended.</summary>
-        private bool Step(Token t)
+        private bool _step(Token t)
         {
             if (t.type == TokenType.Oper)
             {
-                Store(t.res, Operate(t));
+                _store(t.res, _operate(t));
                 _pc++;
             }
             else if (t.type == TokenType.IfTest || t.type == TokenType.WhileTest)
             {
-                bool pass = t.op == 0 ? SilValues.Truth(Read(t.op1)) :
-                    SilValues.Compare(SilToken.LogicalOperNames[t.op - 1], Read(t.op1), Read(t.op2));
+                bool pass = t.op == 0 ? SilValues.Truth(_read(t.op1)) :
+                    SilValues.Compare(SilToken.LogicalOperNames[t.op - 1], _read(t.op1), _read(t.op2));
                 if (pass) _pc++;
-                else Jump(t.jump_TF_label.jumpToFalse);
+                else _jump(t.jump_TF_label.jumpToFalse);
             }
             else if (t.type == TokenType.Else || t.type == TokenType.Goto)
             {
-                Jump(t.jump_TF_label.Target);
+                _jump(t.jump_TF_label.Target);
             }
             else if (t.type == TokenType.BuiltInFunction)
             {
-                string text = Read(t.op1).GetString(true);
+                string text = _read(t.op1).GetString(true);
                 if (_engine != null && _engine.ConsoleEvent != null) _engine.ConsoleEvent("print", text + "\r\n");
                 _pc++;
             }
             else if (t.type == TokenType.Return)
             {
-                ReturnValue = t.op1 == null ? null : Read(t.op1);
-                Finish(SilResult.ExecutionResultType.ReturnStatement);
+                ReturnValue = t.op1 == null ? null : _read(t.op1);
+                _finish(SilResult.ExecutionResultType.ReturnStatement);
                 return true;
             }
             else if (t.type == TokenType.Exit || t.type == TokenType.Stop)
             {
-                Finish(t.type == TokenType.Exit ? SilResult.ExecutionResultType.ExitStatement : SilResult.ExecutionResultType.StopStatement);
+                _finish(t.type == TokenType.Exit ? SilResult.ExecutionResultType.ExitStatement : SilResult.ExecutionResultType.StopStatement);
                 return true;
             }
             else
@@ -293,28 +293,28 @@ namespace StialRuntime
             return false;
         }
 
-        private MemoryObjectMorph Operate(Token t)
+        private MemoryObjectMorph _operate(Token t)
         {
-            MemoryObjectMorph a = Read(t.op1);
+            MemoryObjectMorph a = _read(t.op1);
             switch (t.op)
             {
                 case SilToken.OpAssign: return a;
                 case SilToken.OpNegate: return SilValues.Negate(a);
                 case SilToken.OpNot: return SilValues.Bool(!SilValues.Truth(a));
             }
-            MemoryObjectMorph b = Read(t.op2);
+            MemoryObjectMorph b = _read(t.op2);
             if (t.op == SilToken.OpAnd) return SilValues.Bool(SilValues.Truth(a) & SilValues.Truth(b));
             if (t.op == SilToken.OpOr) return SilValues.Bool(SilValues.Truth(a) | SilValues.Truth(b));
             if (t.op > SilToken.OpCompareBase) return SilValues.Bool(SilValues.Compare(SilToken.MathOperNames[t.op - 1], a, b));
             return SilValues.Arithmetic(SilToken.MathOperNames[t.op - 1], a, b);
         }
 
-        private void Jump(int target)
+        private void _jump(int target)
         {
             _pc = target == -1 ? IcodeStack.Count : target - 1;
         }
 
-        private MemoryObjectMorph Read(SilSymbol operand)
+        private MemoryObjectMorph _read(SilSymbol operand)
         {
             SilSymbol symbol = operand.IsConstant ? operand : _slots[operand.Index];
             if (symbol.ValueObject == null)
@@ -324,12 +324,12 @@ namespace StialRuntime
             return symbol.ValueObject;
         }
 
-        private void Store(SilSymbol operand, MemoryObjectMorph value)
+        private void _store(SilSymbol operand, MemoryObjectMorph value)
         {
             _slots[operand.Index].SetValue(value);
         }
 
-        private bool Pause(SilResult.ExecutionResultType type, int line)
+        private bool _pause(SilResult.ExecutionResultType type, int line)
         {
             LineNumber = line;
             Result.ResultType = type;
@@ -337,14 +337,14 @@ namespace StialRuntime
             return true;
         }
 
-        private bool Finish(SilResult.ExecutionResultType type)
+        private bool _finish(SilResult.ExecutionResultType type)
         {
             Result.ResultType = type;
             _finished = true;
             return true;
         }
 
-        private void Fail(SilResult.ExecutionResultType type, int code, string text)
+        private void _fail(SilResult.ExecutionResultType type, int code, string text)
         {
             Result.CallResult = false;
             Result.ResultType = type;

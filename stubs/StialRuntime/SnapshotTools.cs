@@ -20,16 +20,16 @@ namespace StialRuntime
             doc.Load(file);
             XmlNode info = doc.SelectSingleNode("//object/processInfo");
             if (info == null) throw new FormatException(string.Format("'{0}' is not a snapshot: //object/processInfo is missing", file));
-            return ReadMap(info.ParentNode, info);
+            return _readMap(info.ParentNode, info);
         }
 
-        private static Hashtable ReadMap(XmlNode parent, XmlNode skip)
+        private static Hashtable _readMap(XmlNode parent, XmlNode skip)
         {
             Hashtable map = new Hashtable();
             foreach (XmlNode child in parent.ChildNodes)
             {
                 if (child.NodeType != XmlNodeType.Element || child == skip) continue;
-                object value = child.SelectSingleNode("*") != null ? (object)ReadMap(child, null) : child.InnerText;
+                object value = child.SelectSingleNode("*") != null ? (object)_readMap(child, null) : child.InnerText;
                 if (!map.ContainsKey(child.Name))
                 {
                     map.Add(child.Name, value);

@@ -189,9 +189,9 @@ namespace StialRuntime
             if (root == null || root.Name != "icode") throw new FormatException("the icode root element is missing");
             foreach (XmlElement s in root.SelectNodes("symbols/symbol"))
             {
-                SilSymbol symbol = new SilSymbol(Int(s, "index"), null, false);
+                SilSymbol symbol = new SilSymbol(_int(s, "index"), null, false);
                 symbol.Name = s.GetAttribute("name");
-                symbol.DataType = Int(s, "type");
+                symbol.DataType = _int(s, "type");
                 symbols.Add(symbol);
             }
             symbols.Sort((a, b) => a.Index.CompareTo(b.Index));
@@ -203,20 +203,20 @@ namespace StialRuntime
             foreach (XmlElement e in root.SelectNodes("tokens/token"))
             {
                 Token t = new Token();
-                t.icode_record_n = Int(e, "n");
+                t.icode_record_n = _int(e, "n");
                 t.type = TokenType.FromName(e.GetAttribute("type"));
-                t.op = Int(e, "op");
-                t.line_n = Int(e, "line");
+                t.op = _int(e, "op");
+                t.line_n = _int(e, "line");
                 t.new_statement = e.GetAttribute("stmt") == "true";
-                t.funcType = Int(e, "func");
-                t.num_of_arg = Int(e, "args");
-                t.tok_flags = Int(e, "flags");
-                t.op1 = ReadOperand(e, "op1", symbols);
-                t.op2 = ReadOperand(e, "op2", symbols);
-                t.res = ReadOperand(e, "res", symbols);
-                t.sym = ReadOperand(e, "sym", symbols);
+                t.funcType = _int(e, "func");
+                t.num_of_arg = _int(e, "args");
+                t.tok_flags = _int(e, "flags");
+                t.op1 = _readOperand(e, "op1", symbols);
+                t.op2 = _readOperand(e, "op2", symbols);
+                t.res = _readOperand(e, "res", symbols);
+                t.sym = _readOperand(e, "sym", symbols);
                 XmlElement j = e["jump"];
-                if (j != null) t.jump_TF_label = new SilJump(Int(j, "true"), Int(j, "false"));
+                if (j != null) t.jump_TF_label = new SilJump(_int(j, "true"), _int(j, "false"));
                 if (t.icode_record_n != tokens.Count + 1) throw new FormatException("icode records are out of order");
                 tokens.Add(new SilToken(t));
             }
@@ -260,18 +260,18 @@ namespace StialRuntime
                     if (t.type == TokenType.IfTest || t.type == TokenType.WhileTest) jump = "F:" + jump;
                 }
                 sb.AppendFormat("{0,5} {1,6}  {2,-16}{3,-6}{4,-16}{5,-16}{6,-16}{7}\r\n", t.icode_record_n,
-                    t.line_n + (t.new_statement ? "*" : " "), name, oper, OperandText(t.op1),
-                    OperandText(t.op2), OperandText(t.res), jump);
+                    t.line_n + (t.new_statement ? "*" : " "), name, oper, _operandText(t.op1),
+                    _operandText(t.op2), _operandText(t.res), jump);
             }
             return sb.ToString();
         }
 
-        private static string OperandText(SilSymbol symbol)
+        private static string _operandText(SilSymbol symbol)
         {
             return symbol == null ? string.Empty : symbol.Name;
         }
 
-        private static SilSymbol ReadOperand(XmlElement token, string name, List<SilSymbol> symbols)
+        private static SilSymbol _readOperand(XmlElement token, string name, List<SilSymbol> symbols)
         {
             XmlElement e = token[name];
             if (e == null) return null;
@@ -279,10 +279,10 @@ namespace StialRuntime
             {
                 SilSymbol constant = new SilSymbol(-1, null, true);
                 constant.Name = e.GetAttribute("name");
-                constant.SetValue(ConstantValue(e.InnerText, (SymbolDataType)Int(e, "type")));
+                constant.SetValue(ConstantValue(e.InnerText, (SymbolDataType)_int(e, "type")));
                 return constant;
             }
-            int index = Int(e, "index");
+            int index = _int(e, "index");
             if (index < 0 || index >= symbols.Count) throw new FormatException(string.Format("bad symbol index {0}", index));
             return symbols[index];
         }
@@ -303,7 +303,7 @@ namespace StialRuntime
             }
         }
 
-        private static int Int(XmlElement e, string attribute)
+        private static int _int(XmlElement e, string attribute)
         {
             return int.Parse(e.GetAttribute(attribute), CultureInfo.InvariantCulture);
         }

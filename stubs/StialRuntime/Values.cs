@@ -1,5 +1,5 @@
 // Stand-in for the maker's StialRuntime rule engine (not available): values, symbols and the
-// value operations of the plain rule language (see DESIGN.md, "StialRuntime").
+// value operations of the plain rule language.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -324,7 +324,7 @@ namespace StialRuntime
         {
             decimal d;
             bool isInt;
-            if (!TryNumber(a, out d, out isInt)) throw NotANumber("-", a);
+            if (!TryNumber(a, out d, out isInt)) throw _notANumber("-", a);
             return Number(-d, isInt);
         }
 
@@ -344,8 +344,8 @@ namespace StialRuntime
                 }
                 return new MemoryObjectMorph(text, SymbolDataType.String);
             }
-            if (!xNum) throw NotANumber(oper, a);
-            if (!yNum) throw NotANumber(oper, b);
+            if (!xNum) throw _notANumber(oper, a);
+            if (!yNum) throw _notANumber(oper, b);
             try
             {
                 switch (oper)
@@ -376,7 +376,7 @@ namespace StialRuntime
             {
                 order = x.CompareTo(y);
             }
-            else if (IsPlain(va) && IsPlain(vb))
+            else if (_isPlain(va) && _isPlain(vb))
             {
                 order = string.CompareOrdinal(a.GetString(false), b.GetString(false));
             }
@@ -399,12 +399,12 @@ namespace StialRuntime
             }
         }
 
-        private static bool IsPlain(object v)
+        private static bool _isPlain(object v)
         {
             return v is string || v is bool || v is long || v is decimal;
         }
 
-        private static SilRuntimeException NotANumber(string oper, MemoryObjectMorph value)
+        private static SilRuntimeException _notANumber(string oper, MemoryObjectMorph value)
         {
             return new SilRuntimeException(ErrTypeMismatch, string.Format("'{0}' needs a number, not {1} '{2}'", oper, value.Type, value.GetString(false)));
         }
