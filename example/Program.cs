@@ -98,7 +98,11 @@ namespace Example
             Debugger.CancelEvent = (cmd, data) =>
             {
                 if (Navigation.ItemInFocus != null)
+                {
                     Debugger.SourceCode = Navigation.ItemInFocus.Script = _savedScript;
+                    Navigation.ItemInFocus.Changed = false;
+                    Tree.AdjustNodeView(Navigation.ItemInFocus);
+                }
                 return true;
             };
         }

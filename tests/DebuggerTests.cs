@@ -113,6 +113,7 @@ namespace CommonControls.Tests
                 Assert.False(d.Changed);
                 Assert.Equal("return 2;", d.Editor.Text);
                 Assert.Equal("return 2;", limit.Script);
+                Assert.Equal("limit", node.Text);
 
                 d.ReadOnly = true;
                 Assert.True(d.Editor.ReadOnly);
