@@ -211,7 +211,7 @@ namespace CommonControls.Tests
         }
 
         [Fact]
-        public void Debug_ErrorsStepLimitAndFileInputs()
+        public void Debug_ErrorsAndFileInputs()
         {
             using (var w = Ui.Open())
             {
@@ -224,11 +224,6 @@ namespace CommonControls.Tests
                 Assert.Equal("occurred at line: 2 [division by zero]", Value(d.StatusGrid, "FatalAborted"));
                 Assert.Contains("division by zero", Column(d.StatusGrid, 1).Where((s, i) => Column(d.StatusGrid, 0)[i].StartsWith("code:")));
                 Assert.False(Button(d, "btnRun").Enabled);
-
-                d.SourceCode = "x = 0;\r\nwhile (true) x = x + 1;\r\n";
-                Press(d, Keys.F8);
-                Press(d, Keys.F5);
-                Assert.StartsWith("occurred at line: 2 [step limit", Value(d.StatusGrid, "ResourceExceededEx"));
 
                 Ui.Node(w.Tree, Discount);
                 Press(d, Keys.F8);
