@@ -337,7 +337,7 @@ namespace CommonControls
 
                 // Users without the "debug_rules" right cannot compile or change the duplicates
                 // setting.
-                if (_rulesDB != null && !_rulesDB.CurrentUser.HasAccessRight("debug_rules", false))
+                if (!_mayCompile)
                 {
                     btnCompile.Enabled = false;
                     btnDupAllowed.Enabled = false;
