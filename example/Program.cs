@@ -53,7 +53,10 @@ namespace Example
             coreDiscount.ItemsThatOverride.Add(customerDiscount.ItemID, customerDiscount);
             customerDiscount.ItemsToOverride.Add(coreDiscount.ItemID, coreDiscount);
             foreach (var db in Sets.Values)
+            {
                 _markSaved(db.RootItem);
+                db.RefreshFolderPaths();
+            }
 
             Navigation.Tree = Tree;
             Navigation.RulesDB = Store;
@@ -187,7 +190,6 @@ namespace Example
                 item.ResetItemProperties();
             foreach (var sub in folder.ChildFolders.Values)
                 _markSaved(sub);
-            folder.Database.RefreshFolderPaths();
         }
     }
 
