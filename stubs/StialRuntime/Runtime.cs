@@ -225,7 +225,6 @@ namespace StialRuntime
                         }
                         if (_executionCount >= MaxStatements)
                         {
-                            LineNumber = t.line_n;
                             throw new SilRuntimeException(ErrStepLimit, string.Format("step limit of {0} statements reached", MaxStatements), true);
                         }
                         _executionCount++;

@@ -311,12 +311,9 @@ namespace StialRuntime
             decimal d;
             bool isInt;
             if (TryNumber(value, out d, out isInt)) return d != 0;
-            string s = v as string;
-            if (s != null && (s.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) ||
-                s.Trim().Equals("false", StringComparison.OrdinalIgnoreCase)))
-            {
-                return s.Trim().Equals("true", StringComparison.OrdinalIgnoreCase);
-            }
+            string s = (v as string ?? string.Empty).Trim();
+            if (s.Equals("true", StringComparison.OrdinalIgnoreCase)) return true;
+            if (s.Equals("false", StringComparison.OrdinalIgnoreCase)) return false;
             throw new SilRuntimeException(ErrTypeMismatch, string.Format("a condition must be true or false, not {0} '{1}'", value.Type, value.GetString(false)));
         }
 
