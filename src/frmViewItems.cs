@@ -122,14 +122,13 @@ namespace CommonControls
             {
                 int r = gridItems.Rows.Add();
                 if (i < _names.Count || _showAll)
-                    gridItems.Rows[r].Cells["gridColItemName"].Value = _names[i];
+                    gridItems.Rows[r].Cells["gridColItemName"].Value = i < _names.Count ? _names[i] : String.Empty;
                 gridItems.Rows[r].Cells["gridColItemValue"].Value = _values[i];
             }
             this.Text = _title;
-            // With no names at all the name column is dropped, which also makes Ctrl+C copy values
+            // With no names at all the name column is hidden, which also makes Ctrl+C copy values
             // alone.
-            if (_names.Count == 0)
-                gridItems.Columns.Remove("gridColItemName");
+            gridColItemName.Visible = _names.Count > 0;
         }
 
         private void frmViewItems_Load(object sender, EventArgs e)
@@ -147,7 +146,7 @@ namespace CommonControls
         {
             KeyEventArgs e = new KeyEventArgs(keyData);
             // Ctrl+C copies each selected row on its own CRLF-ended line. A row is written as
-            // name:value while the name column exists, otherwise as the value alone; a row named
+            // name:value while the name column is shown, otherwise as the value alone; a row named
             // E1 with value bad gives "E1:bad".
             if (e.KeyCode==Keys.C && e.Modifiers.HasFlag(Keys.Control))
             {
@@ -159,7 +158,7 @@ namespace CommonControls
                         if (gridRow.Selected)
                         {
                             string data = (string)gridRow.Cells["gridColItemValue"].Value;
-                            if (gridRow.Cells.Count > 1)
+                            if (gridColItemName.Visible)
                                 copyBuffer.AppendFormat("{0}:{1}\r\n", (string)gridRow.Cells["gridColItemName"].Value,
                                     data);
                             else
@@ -167,13 +166,15 @@ namespace CommonControls
                         }
                     }
                     // Clipboard.SetText throws on an empty string. With nothing selected, that
-                    // exception and any clipboard failure end in the catch, and the key falls
-                    // through to the base handler.
+                    // exception ends in the catch, and the key falls through to the base handler;
+                    // a failure to copy selected rows is shown to the user.
                     Clipboard.SetText(copyBuffer.ToString());
                 }
                 catch (Exception ex)
                 {
                     string msgError = ex.Message;
+                    if (copyBuffer.Length > 0)
+                        MessageBox.Show(msgError);
                 }
                 // The key counts as handled only when something was copied.
                 if (copyBuffer.Length > 0)

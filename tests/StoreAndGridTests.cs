@@ -148,6 +148,16 @@ namespace CommonControls.Tests
                 var again = w.ListRules(pricing);
                 Assert.Equal(new Point(33, 44), again.Location);
                 again.Dispose();
+
+                using (var values = new frmViewItems { ShowAll = true, Items = new List<string> { "v" } })
+                {
+                    values.Update();
+                    values.Clear();
+                    values.Update();
+                    values.AddItem("n", "w");
+                    values.Update();
+                    Assert.Equal("n", Ui.Get<DataGridView>(values, "gridItems").Rows[0].Cells["gridColItemName"].Value);
+                }
             }
         }
     }
