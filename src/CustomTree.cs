@@ -891,7 +891,7 @@ namespace CommonControls {
             GenericItem item    = (GenericItem)this.baseTree.SelectedNode.Tag;
 
             CustomCommand cmd   = name != null ? FindCustomCommandByName(name) : FindCustomCommandByShortCut(shortCut);
-            if (cmd != null && (string)cmd.RequestEvent(cmd, item) != null) {
+            if (cmd != null && (cmd.RequestEvent == null || (string)cmd.RequestEvent(cmd, item) != null)) {
                 if (cmd.CommandEvent == null)
                     return true;
 
@@ -1213,7 +1213,7 @@ namespace CommonControls {
                     if (_cutNode != null && (GenericItem)_cutNode.Tag != item) {
                         GenericItem cutItem = (GenericItem)_cutNode.Tag;
                         if (cutItem.ParentID != item.ItemID) {
-                            string objName              = item.ObjectTypeName.Length > 0 ? string.Format("{0}.{1}", cutItem.ObjectTypeName, cutItem.ItemName) : cutItem.ItemName;
+                            string objName              = cutItem.ObjectTypeName.Length > 0 ? string.Format("{0}.{1}", cutItem.ObjectTypeName, cutItem.ItemName) : cutItem.ItemName;
 
                             if (cm.MenuItems.Count > 0)
                                 cm.MenuItems.Add("-");
@@ -1597,9 +1597,9 @@ namespace CommonControls {
 
             }
 
+            _xmlActive   = false;
             this.ResetItems();
 
-            _xmlActive   = false;
             return true;
         }
 

@@ -56,6 +56,10 @@ namespace CommonControls.Tests
                 Assert.False(Ui.Get<Panel>(tree, "panelProperties").Visible);
                 Ui.Get<ToolStripButton>(tree, "btnExpand").PerformClick();
                 Assert.True(Ui.Get<Panel>(tree, "panelProperties").Visible);
+
+                tree.LoadXml("<a/>");
+                tree.LoadItems(w.Sets);
+                Assert.Equal(new[] { "Pricing", "limit *" }, Texts(tree.BaseTree.Nodes[0].Nodes));
             }
         }
 
@@ -267,7 +271,7 @@ namespace CommonControls.Tests
 
                 object escaped = null;
                 tree.AddCustomCommand(new CustomCommand { CommandName = "esc", CommandShortCut = "CMD_ESC",
-                    RequestEvent = (c, i) => "Escape", CommandEvent = (s, e) => escaped = ((MenuItem)s).Parent.Tag });
+                    CommandEvent = (s, e) => escaped = ((MenuItem)s).Parent.Tag });
                 Assert.True(Ui.Key(tree, Keys.Escape));
                 Assert.Same(limitNode, escaped);
 
