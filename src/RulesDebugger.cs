@@ -1453,8 +1453,10 @@ namespace CommonControls
                                 }
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(string.Format("Error encountered while loading [{0}] into symbol [{1}]: {2}",
+                                symbol.ExternalSourceName, symbol.Name, ex.Message));
                         }
 
                     }
@@ -1703,9 +1705,11 @@ namespace CommonControls
                         Type valueType = value.GetType();
                         System.Reflection.PropertyInfo[] pInfos = valueType.GetProperties();
                         // Only the property types listed below are shown; properties of any other
-                        // type are skipped.
+                        // type, and indexers, are skipped.
                         foreach (System.Reflection.PropertyInfo pInfo in pInfos)
                         {
+                            if (pInfo.GetIndexParameters().Length > 0)
+                                continue;
                             Type type = pInfo.PropertyType;
                             if (type == typeof(string))
                             {

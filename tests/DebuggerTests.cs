@@ -268,6 +268,7 @@ namespace CommonControls.Tests
                 string snapshot = TempFile("<object><processInfo/><id>7</id><name>box</name></object>");
                 Inputs(d, Keys.F10, "", snapshot);
                 d.Engine.ActiveRule.Runtime.SetSymbol("list", new ArrayList { "x", "y" });
+                d.Engine.ActiveRule.Runtime.SetSymbol("text", new System.Text.StringBuilder("hi"));
                 Press(d, Keys.F5);
 
                 var grid = d.SymbolsGrid;
@@ -300,6 +301,8 @@ namespace CommonControls.Tests
                 Assert.Equal("tabWatch1", tabs.SelectedTab.Name);
                 Assert.Equal("c", watcher(1).SymbolName);
                 Assert.Equal("b", watcher(4).SymbolName);
+                watch("text");
+                Assert.Contains("Length=2", rows(2));
 
                 Button(d, "btnCloseWatchers").PerformClick();
                 Assert.False(Ui.Get<Panel>(d, "panelWatchers").Visible);
