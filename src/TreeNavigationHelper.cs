@@ -120,6 +120,7 @@ namespace CommonControls
                         // Only the first error reported by the database is shown.
                         f2.AddItem(_itemInFocus.ItemName, _rulesDB.Errors[0]);
                         f2.ShowDialog();
+                        _itemInFocus.Removed = false;
                     } else {
                         RemoveItem();
                     }
@@ -144,6 +145,8 @@ namespace CommonControls
                             frmViewItems f2 = new frmViewItems(null);
                             f2.AddItem(_folderInFocus.ItemName, _rulesDB.Errors[0]);
                             f2.ShowDialog();
+                            _folderInFocus.Removed = false;
+                            return false;
                         }
                         _folderInFocus.Database.RefreshFolderPaths();
                         _rulesDB.UpdateSystemStatus("CHANGED_RULES");
@@ -240,7 +243,7 @@ namespace CommonControls
                     return;
                 }
 
-                if (_folderInFocus.Changed == false && _itemInFocus != null && _itemInFocus.Removed == false && _itemInFocus.DescriptionChanged == false) {
+                if (_folderInFocus.Changed == false && _folderInFocus.NewItem == false && _folderInFocus.Removed == false && _folderInFocus.DescriptionChanged == false) {
                     return;
                 }
 
