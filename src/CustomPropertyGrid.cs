@@ -163,6 +163,7 @@ namespace CommonControls
             frmGen.Data = newText.ToString();
             frmGen.Title = "Properties";
             frmGen.ShowDialog();
+            frmGen.Dispose();
         }
     }
 }

@@ -165,6 +165,7 @@ namespace CommonControls
             this.gridColArgs.HeaderText = "Args";
             this.gridColArgs.Name = "gridColArgs";
             this.gridColArgs.ReadOnly = true;
+            this.gridColArgs.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.gridColArgs.Width = 40;
             // 
             // gridColFlags
