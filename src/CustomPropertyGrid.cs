@@ -102,7 +102,6 @@ namespace CommonControls
             {
                 DataGridView grid = (DataGridView) sender;
                 string name = (string) grid.Rows[e.RowIndex].Cells["gridColName"].Value;
-                object objValue = grid.Rows[e.RowIndex].Cells["gridColValue"].Value;
 
                 if (_selectionChangedEvent != null)
                 {
@@ -120,7 +119,6 @@ namespace CommonControls
                 DataGridView grid = (DataGridView)sender;
                 string name = (string) grid.Rows[e.RowIndex].Cells["gridColName"].Value;
                 object objValue = grid.Rows[e.RowIndex].Cells["gridColValue"].Value;
-                object objValueSaved = grid.Rows[e.RowIndex].Cells["gridColValueSaved"].Value;
 
                 // The property is updated before the event is raised, so handlers see the new
                 // value.

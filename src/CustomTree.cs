@@ -1260,7 +1260,6 @@ namespace CommonControls {
             // The menu opens 2 pixels right of and 22 pixels below the mouse position in control
             // coordinates.
             int offsetX = 2, offsetY = 22;
-            Point point = Cursor.Position;
             cm.Tag      = node;
             cm.Show(this, new Point(e.X + offsetX, e.Y + offsetY));
         }
@@ -1524,7 +1523,6 @@ namespace CommonControls {
                 }
                 else 
                 if (sourceItemType == "<OBJECT>") {
-                    string sourceObjUniqueId        = Utilities.GetStringValue(sourceDataRow, "ObjUniqueID");
                     targetNode.Nodes.Add((TreeNode)sourceNode.Clone());
                     targetNode.Expand();
                     sourceNode.Remove();  

@@ -383,7 +383,7 @@ namespace CommonControls
             tokens.CaseSensitive = true;
             int lines = tokens.SplitByLine();
             // The first piece continues the current last row.
-            bool newLine = (bool)false; // start false
+            bool newLine = false; // start false
 
             for (int loop = 0; loop < lines; loop++)
             {
@@ -1046,8 +1046,7 @@ namespace CommonControls
 
                 foreach (ErrorManagerItem error in _rulesEngine.ActiveRule.Runtime.Result.Errors.Items)
                 {
-                    Color fgErr = _fgColorBad;
-                    _addLineToGrid(fgErr, new RuleSymbol("1", "gridColumnCompileResultType", string.Format("code:{0}",error.Code)),
+                    _addLineToGrid(_fgColorBad, new RuleSymbol("1", "gridColumnCompileResultType", string.Format("code:{0}",error.Code)),
                         new RuleSymbol("1", "gridColumnCompileResultValue", error.Text));
                 }
 
@@ -1642,8 +1641,6 @@ namespace CommonControls
         {
             if (e.RowIndex == -1 || e.ColumnIndex == -1) return;
 
-            string name = (string)gridSymbols.Rows[e.RowIndex].Cells["gridColSymbolName"].Value;
-            string type = (string)gridSymbols.Rows[e.RowIndex].Cells["gridColSymbolType"].Value;
             SilSymbol symbol = (SilSymbol)gridSymbols.Rows[e.RowIndex].Tag;
 
             _watcherClosedByUser = false;

@@ -100,7 +100,6 @@ namespace CommonControls
                 f.NameTitle = nameTitle;
 
                 if (f.ShowDialog() == DialogResult.OK) {
-                    GenericItem parent = _itemInFocus.Parent;
                     // The flag is set before SaveRule, so the save stores the removal rather than
                     // the current contents.
                     _itemInFocus.Removed = true;
@@ -137,7 +136,6 @@ namespace CommonControls
                 f.NameTitle = nameTitle;
                 
                 if (f.ShowDialog() == DialogResult.OK) {
-                    GenericItem parent = _folderInFocus.Parent;
                     _folderInFocus.Removed = true;
 
                     if (_folderInFocus.NewItem == false) {

@@ -127,8 +127,7 @@ namespace CommonControls
                 int lineN = (int)gridRow.Cells["gridColLineNumber"].Value;
                 if (lineN == lineNumber)
                 {
-                    string text = (string)gridRow.Cells["gridColText"].Value;
-                    return text;
+                    return (string)gridRow.Cells["gridColText"].Value;
                 }
             }
             return string.Empty;

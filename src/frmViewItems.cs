@@ -159,7 +159,7 @@ namespace CommonControls
                         {
                             string data = (string)gridRow.Cells["gridColItemValue"].Value;
                             if (gridColItemName.Visible)
-                                copyBuffer.AppendFormat("{0}:{1}\r\n", (string)gridRow.Cells["gridColItemName"].Value,
+                                copyBuffer.AppendFormat("{0}:{1}\r\n", gridRow.Cells["gridColItemName"].Value,
                                     data);
                             else
                                 copyBuffer.AppendFormat("{0}\r\n", data);
@@ -172,9 +172,8 @@ namespace CommonControls
                 }
                 catch (Exception ex)
                 {
-                    string msgError = ex.Message;
                     if (copyBuffer.Length > 0)
-                        MessageBox.Show(msgError);
+                        MessageBox.Show(ex.Message);
                 }
                 // The key counts as handled only when something was copied.
                 if (copyBuffer.Length > 0)
