@@ -44,9 +44,9 @@ namespace CommonControls
 
             foreach (string key in keys)
             {
-                int r = gridValues.Rows.Add();
-                gridValues.Rows[r].Cells["gridColName"].Value = key;
-                gridValues.Rows[r].Cells["gridColValue"].Value = Convert.ToString(values[key]);
+                int rowIndex = gridValues.Rows.Add();
+                gridValues.Rows[rowIndex].Cells["gridColName"].Value = key;
+                gridValues.Rows[rowIndex].Cells["gridColValue"].Value = Convert.ToString(values[key]);
             }
         }
 

@@ -197,28 +197,28 @@ namespace CommonControls
                     // the loop, leaving later overrides unsaved and skipping the event, the path
                     // refresh and the status update. The error is reported under the focused
                     // rule's name.
-                    foreach (GenericItem x in _itemInFocus.ItemsThatOverride.Values) {
-                        if (x.ItemType == GenericItem.ItemTypes.Folder) {
+                    foreach (GenericItem item in _itemInFocus.ItemsThatOverride.Values) {
+                        if (item.ItemType == GenericItem.ItemTypes.Folder) {
                             // A folder that was never stored needs SaveNewFolder; SaveFolder only
                             // updates an existing one.
-                            if (x.NewItem == true) {
-                                result = _rulesDB.SaveNewFolder(x);
+                            if (item.NewItem == true) {
+                                result = _rulesDB.SaveNewFolder(item);
                             }
                             else {
-                                result = _rulesDB.SaveFolder(x);
+                                result = _rulesDB.SaveFolder(item);
                             }
 
                             if (result == true) {
-                                x.ResetItemProperties();
-                                _tree.AdjustNodeView(x);
+                                item.ResetItemProperties();
+                                _tree.AdjustNodeView(item);
                             }
                         }
-                        else if (x.ItemType == GenericItem.ItemTypes.Rule) {
-                            result = _rulesDB.SaveRule((RuleDetail)x);
+                        else if (item.ItemType == GenericItem.ItemTypes.Rule) {
+                            result = _rulesDB.SaveRule((RuleDetail)item);
 
                             if (result == true) {
-                                x.ResetItemProperties();
-                                _tree.AdjustNodeView(x);
+                                item.ResetItemProperties();
+                                _tree.AdjustNodeView(item);
                             }
                         }
 
@@ -286,16 +286,16 @@ namespace CommonControls
             _itemInFocus.Database.RemoveItem(_itemInFocus.ItemID);
 
             // The item's Tag holds its tree node.
-            TreeNode x = (TreeNode)_itemInFocus.Tag;
-            TreeNode y = x.NextNode;
+            TreeNode node = (TreeNode)_itemInFocus.Tag;
+            TreeNode neighbour = node.NextNode;
 
-            if (y == null) {
-                y = x.PrevNode;
+            if (neighbour == null) {
+                neighbour = node.PrevNode;
             }
 
-            if (y == null) {
+            if (neighbour == null) {
                 if (_tree.BaseTree.Nodes.Count > 0) {
-                    y = _tree.BaseTree.Nodes[0];
+                    neighbour = _tree.BaseTree.Nodes[0];
                 }
                 else {
                     // empty the treeview
@@ -304,33 +304,33 @@ namespace CommonControls
                 }
             }
 
-            // The neighbour is selected before x.Remove(), so the selection moves to the next
+            // The neighbour is selected before node.Remove(), so the selection moves to the next
             // sibling, else the previous one, else the first top-level node, and the event
             // receives that node.
-            _tree.BaseTree.SelectedNode = y;
+            _tree.BaseTree.SelectedNode = neighbour;
 
             if (_itemSelectedEvent != null) {
-                _itemSelectedEvent("rule_removed", y);
+                _itemSelectedEvent("rule_removed", neighbour);
             }
 
             // The node is detached only after the selection and the event have moved away from it.
-            x.Remove();
+            node.Remove();
 
         }
 
         public void RemoveFolder() {
             _folderInFocus.Database.RemoveFolder(_folderInFocus.ItemID);
 
-            TreeNode x = (TreeNode)_folderInFocus.Tag;
-            TreeNode y = x.NextNode;
+            TreeNode node = (TreeNode)_folderInFocus.Tag;
+            TreeNode neighbour = node.NextNode;
 
-            if (y == null) {
-                y = x.PrevNode;
+            if (neighbour == null) {
+                neighbour = node.PrevNode;
             }
 
-            if (y == null) {
+            if (neighbour == null) {
                 if (_tree.BaseTree.Nodes.Count > 0) {
-                    y = _tree.BaseTree.Nodes[0];
+                    neighbour = _tree.BaseTree.Nodes[0];
                 }
                 else {
                     // empty the treeview
@@ -339,13 +339,13 @@ namespace CommonControls
                 }
             }
 
-            _tree.BaseTree.SelectedNode = y;
+            _tree.BaseTree.SelectedNode = neighbour;
 
             if (_itemSelectedEvent != null) {
-                _itemSelectedEvent("folder_removed", y);
+                _itemSelectedEvent("folder_removed", neighbour);
             }
 
-            x.Remove();
+            node.Remove();
         }
 
     }

@@ -73,10 +73,10 @@ namespace CommonControls
                 string name = nameAttr.Value;
                 if (!name.StartsWith("${") || !seen.Add(name))
                     continue;
-                int r = gridSymbols.Rows.Add();
-                gridSymbols.Rows[r].Cells["gridColSymbolName"].Value = name;
-                gridSymbols.Rows[r].Cells["gridColSymbolValue"].Value = string.Empty;
-                gridSymbols.Rows[r].Cells["gridColSymbolFile"].Value = string.Empty;
+                int rowIndex = gridSymbols.Rows.Add();
+                gridSymbols.Rows[rowIndex].Cells["gridColSymbolName"].Value = name;
+                gridSymbols.Rows[rowIndex].Cells["gridColSymbolValue"].Value = string.Empty;
+                gridSymbols.Rows[rowIndex].Cells["gridColSymbolFile"].Value = string.Empty;
             }
         }
 

@@ -57,30 +57,30 @@ namespace CommonControls
                     if (myToken.Token.op > 0)
                         oper = SilToken.LogicalOperNames[(int)myToken.Token.op - 1];
                 }
-                int n = gridIcode.Rows.Add();
+                int rowIndex = gridIcode.Rows.Add();
                 // Only the first token in a run of equal line numbers shows the line and its
                 // source text. A trailing * marks new_statement, as in "12*".
                 if (currentLineNumber != myToken.Token.line_n)
                 {
-                    gridIcode.Rows[n].Cells["gridColLineNumber"].Value = string.Format("{0}{1}", myToken.Token.line_n,
+                    gridIcode.Rows[rowIndex].Cells["gridColLineNumber"].Value = string.Format("{0}{1}", myToken.Token.line_n,
                         myToken.Token.new_statement ? "*" : "");
-                    gridIcode.Rows[n].Cells["gridColSourceText"].Value = _findSourceText(myToken.Token.line_n);
+                    gridIcode.Rows[rowIndex].Cells["gridColSourceText"].Value = _findSourceText(myToken.Token.line_n);
                 }
-                gridIcode.Rows[n].Cells["gridColIcodeNumber"].Value = myToken.Token.icode_record_n;
+                gridIcode.Rows[rowIndex].Cells["gridColIcodeNumber"].Value = myToken.Token.icode_record_n;
                 // Shows the enum member name without its first five characters.
                 string tokenType = myToken.Token.type.ToString().Substring(5);
                 if (myToken.Token.type == TokenType.BuiltInFunction)
                     tokenType = String.Format("[{0}]", SilToken.BuiltInFunctionNames[(int)myToken.Token.funcType]);
-                gridIcode.Rows[n].Cells["gridColTokenType"].Value = tokenType;
-                gridIcode.Rows[n].Cells["gridColOper"].Value = oper;
+                gridIcode.Rows[rowIndex].Cells["gridColTokenType"].Value = tokenType;
+                gridIcode.Rows[rowIndex].Cells["gridColOper"].Value = oper;
                 if (myToken.Token.op1 != null)
-                    gridIcode.Rows[n].Cells["gridColOp1"].Value = myToken.Token.op1.Name;
+                    gridIcode.Rows[rowIndex].Cells["gridColOp1"].Value = myToken.Token.op1.Name;
                 if (myToken.Token.op2 != null)
-                    gridIcode.Rows[n].Cells["gridColOp2"].Value = myToken.Token.op2.Name;
+                    gridIcode.Rows[rowIndex].Cells["gridColOp2"].Value = myToken.Token.op2.Name;
                 if (myToken.Token.res != null)
-                    gridIcode.Rows[n].Cells["gridColRes"].Value = myToken.Token.res.Name;
+                    gridIcode.Rows[rowIndex].Cells["gridColRes"].Value = myToken.Token.res.Name;
                 if (myToken.Token.sym != null)
-                    gridIcode.Rows[n].Cells["gridColSym"].Value = myToken.Token.sym.Name;
+                    gridIcode.Rows[rowIndex].Cells["gridColSym"].Value = myToken.Token.sym.Name;
                 if (myToken.Token.type == TokenType.IfTest || myToken.Token.type == TokenType.Else)
                 {
                     SilJump jumpLabel = myToken.Token.jump_TF_label;
@@ -90,7 +90,7 @@ namespace CommonControls
                         // with false 17 gives F:17, true 5 gives T:5, and true 0 with false -1
                         // gives F:end.
                         int jumpTo = (jumpLabel.jumpToTrue != 0 ? jumpLabel.jumpToTrue : jumpLabel.jumpToFalse);
-                        gridIcode.Rows[n].Cells["gridColJump"].Value = string.Format("{0}:{1}",
+                        gridIcode.Rows[rowIndex].Cells["gridColJump"].Value = string.Format("{0}:{1}",
                             (jumpLabel.jumpToTrue != 0 ? "T" : "F"), (jumpTo != -1 ? jumpTo.ToString() : "end"));
                     }
                 }
@@ -101,15 +101,15 @@ namespace CommonControls
                     {
                         int jumpTo = (jumpLabel.jumpToTrue != 0 ? jumpLabel.jumpToTrue : jumpLabel.jumpToFalse);
                         // Goto shows the target alone, without the T or F marker.
-                        gridIcode.Rows[n].Cells["gridColJump"].Value = (jumpTo != -1 ? jumpTo.ToString() : "end");
+                        gridIcode.Rows[rowIndex].Cells["gridColJump"].Value = (jumpTo != -1 ? jumpTo.ToString() : "end");
                     }
                 }
                 // Argument counts and flags of zero are left blank.
                 if (myToken.Token.num_of_arg != 0)
-                    gridIcode.Rows[n].Cells["gridColArgs"].Value = myToken.Token.num_of_arg.ToString();
-                gridIcode.Rows[n].Cells["gridColFlags"].Value = (myToken.Token.tok_flags != 0 ? myToken.Token.tok_flags.ToString() : string.Empty);
+                    gridIcode.Rows[rowIndex].Cells["gridColArgs"].Value = myToken.Token.num_of_arg.ToString();
+                gridIcode.Rows[rowIndex].Cells["gridColFlags"].Value = (myToken.Token.tok_flags != 0 ? myToken.Token.tok_flags.ToString() : string.Empty);
                 // The row keeps its token in Tag.
-                gridIcode.Rows[n].Tag = myToken;
+                gridIcode.Rows[rowIndex].Tag = myToken;
 
                 currentLineNumber = myToken.Token.line_n;
             }

@@ -16,7 +16,7 @@ namespace CommonControls
         private void InitializeComponent()
         {
             this.panel1 = new System.Windows.Forms.Panel();
-            this.frmOK = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
             this.gridItems = new System.Windows.Forms.DataGridView();
             this.gridColItemName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.gridColItemValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -26,23 +26,23 @@ namespace CommonControls
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.frmOK);
+            this.panel1.Controls.Add(this.btnOK);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel1.Location = new System.Drawing.Point(0, 239);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(449, 26);
             this.panel1.TabIndex = 1;
             // 
-            // frmOK
+            // btnOK
             // 
-            this.frmOK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.frmOK.Location = new System.Drawing.Point(0, 2);
-            this.frmOK.Name = "frmOK";
-            this.frmOK.Size = new System.Drawing.Size(60, 23);
-            this.frmOK.TabIndex = 0;
-            this.frmOK.Text = "OK";
-            this.frmOK.UseVisualStyleBackColor = true;
-            this.frmOK.Click += new System.EventHandler(this.frmOK_Click);
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnOK.Location = new System.Drawing.Point(0, 2);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(60, 23);
+            this.btnOK.TabIndex = 0;
+            this.btnOK.Text = "OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // gridItems
             // 
@@ -82,7 +82,7 @@ namespace CommonControls
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.frmOK;
+            this.CancelButton = this.btnOK;
             this.ClientSize = new System.Drawing.Size(449, 265);
             this.Controls.Add(this.gridItems);
             this.Controls.Add(this.panel1);
@@ -102,7 +102,7 @@ namespace CommonControls
         }
 
         private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Button frmOK;
+        private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.DataGridView gridItems;
         private System.Windows.Forms.DataGridViewTextBoxColumn gridColItemName;
         private System.Windows.Forms.DataGridViewTextBoxColumn gridColItemValue;

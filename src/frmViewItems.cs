@@ -120,10 +120,10 @@ namespace CommonControls
             // Rows are appended to whatever the grid already holds.
             for (int i=0; i < _values.Count; i++)
             {
-                int r = gridItems.Rows.Add();
+                int rowIndex = gridItems.Rows.Add();
                 if (i < _names.Count || _showAll)
-                    gridItems.Rows[r].Cells["gridColItemName"].Value = i < _names.Count ? _names[i] : String.Empty;
-                gridItems.Rows[r].Cells["gridColItemValue"].Value = _values[i];
+                    gridItems.Rows[rowIndex].Cells["gridColItemName"].Value = i < _names.Count ? _names[i] : String.Empty;
+                gridItems.Rows[rowIndex].Cells["gridColItemValue"].Value = _values[i];
             }
             this.Text = _title;
             // With no names at all the name column is hidden, which also makes Ctrl+C copy values
@@ -136,7 +136,7 @@ namespace CommonControls
             Update();
         }
 
-        private void frmOK_Click(object sender, EventArgs e)
+        private void btnOK_Click(object sender, EventArgs e)
         {
             DialogResult = DialogResult.OK;
             Close();
