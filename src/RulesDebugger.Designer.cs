@@ -815,7 +815,7 @@ namespace CommonControls
             this.Controls.Add(this.panelWatchers);
             this.Name = "RulesDebugger";
             this.Size = new System.Drawing.Size(795, 545);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.RulesDebugger_Load);
             this.toolStrip2.ResumeLayout(false);
             this.toolStrip2.PerformLayout();
             this.splitContainer1.Panel1.ResumeLayout(false);

@@ -304,7 +304,7 @@ namespace CommonControls
         }
 
         #region Event Handlers
-        private void Form1_Load(object sender, EventArgs e)
+        private void RulesDebugger_Load(object sender, EventArgs e)
         {
             Utilities.SetGridColors(gridSymbols, Utilities.GetUserSymbol("RS_GridSelectionColor"));
             Utilities.SetGridColors(gridCompilerResults, Utilities.GetUserSymbol("RS_GridSelectionColor"));
