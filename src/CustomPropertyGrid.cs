@@ -78,8 +78,7 @@ namespace CommonControls
             // move to first row
             if (gridControl.Rows.Count > 0)
             {
-                // Column 1 is the Value column by designer order.
-                gridControl.CurrentCell = gridControl.Rows[0].Cells[1];
+                gridControl.CurrentCell = gridControl.Rows[0].Cells["gridColValue"];
             }
 
             _properties.Ready = true;

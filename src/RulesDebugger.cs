@@ -1626,8 +1626,8 @@ namespace CommonControls
         {
             if (e.RowIndex == -1 || e.ColumnIndex == -1) return;
 
-            string type = (string)gridCompilerResults.Rows[e.RowIndex].Cells[0].Value;
-            string desc = (string)gridCompilerResults.Rows[e.RowIndex].Cells[1].Value;
+            string type = (string)gridCompilerResults.Rows[e.RowIndex].Cells["gridColumnCompileResultType"].Value;
+            string desc = (string)gridCompilerResults.Rows[e.RowIndex].Cells["gridColumnCompileResultValue"].Value;
 
             frmViewText frm = new frmViewText();
             // The heading is underlined with one dash per character; for example, "status" gets
