@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
+using GenericUtilities;
 
 namespace CommonControls
 {
@@ -53,11 +54,10 @@ namespace CommonControls
             if (_compileResult.Length == 0)
                 return;
 
-            XmlDocument xml = new XmlDocument();
-            xml.XmlResolver = null;
+            XmlHelper xh = new XmlHelper();
             try
             {
-                xml.LoadXml(_compileResult);
+                xh.LoadXml(_compileResult);
             }
             catch (XmlException)
             {
@@ -65,12 +65,9 @@ namespace CommonControls
             }
 
             HashSet<string> seen = new HashSet<string>();
-            foreach (XmlNode symbol in xml.SelectNodes("//compiler/symbols/frame/symbol"))
+            foreach (XmlNode symbol in xh.XML.SelectNodes("//compiler/symbols/frame/symbol"))
             {
-                XmlAttribute nameAttr = symbol.Attributes != null ? symbol.Attributes["name"] : null;
-                if (nameAttr == null)
-                    continue;
-                string name = nameAttr.Value;
+                string name = xh.GetStringAttr(symbol, "", "name", false);
                 if (!name.StartsWith("${") || !seen.Add(name))
                     continue;
                 int rowIndex = gridSymbols.Rows.Add();
@@ -82,8 +79,7 @@ namespace CommonControls
 
         private static string _cellText(DataGridViewRow row, string column)
         {
-            object value = row.Cells[column].Value;
-            return value != null ? value.ToString() : string.Empty;
+            return Utilities.GetStringValue(row, column) ?? string.Empty;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
