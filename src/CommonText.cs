@@ -329,7 +329,7 @@ namespace CommonControls
             Graphics g = e.Graphics;
             Font font = txtEditor.Font;
             int lineHeight = font.Height;
-            int markWidth = _allowBreakpoints ? lineHeight : 4;
+            int markWidth = _markWidth;
             int offset = _editorOffsetY();
             int first = _lineOf(txtEditor.GetCharIndexFromPosition(new Point(1, 1)));
 
@@ -379,9 +379,16 @@ namespace CommonControls
         private void _updateGutterWidth()
         {
             int digits = Math.Max(2, _lineStarts.Count.ToString().Length);
-            int markWidth = _allowBreakpoints ? txtEditor.Font.Height : 4;
-            int width = markWidth + TextRenderer.MeasureText(new string('0', digits), txtEditor.Font).Width + 10;
+            int width = _markWidth + TextRenderer.MeasureText(new string('0', digits), txtEditor.Font).Width + 10;
             if (panelGutter.Width != width) panelGutter.Width = width;
+        }
+
+        /// <summary>
+        /// Width of the gutter's mark column: a line high with breakpoints, else a narrow strip.
+        /// </summary>
+        private int _markWidth
+        {
+            get { return _allowBreakpoints ? txtEditor.Font.Height : 4; }
         }
 
         /// <summary>
